@@ -91,6 +91,13 @@ public class Breakdown : MonoBehaviour
         if (col.gameObject.tag == "Wallet")
         {
             HasToReturn = false;
+            // Counted once per note: the unit comes off ReqAmount and the next one is handed out.
+            if (Once)
+            {
+                Once = false;
+                TempGameManager.ReqAmount--;
+                TempGameManager.ReturnMoney();
+            }
         }
     }
 }
