@@ -222,4 +222,10 @@ public class MenuScript : MonoBehaviour
     {
         ResultImage.SetActive(false);
     }
+
+    private void OnDestroy()
+    {
+        // The rewarded video outlives the menu, so its handler comes off when the menu goes.
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+    }
 }
