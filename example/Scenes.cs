@@ -14,8 +14,7 @@ public static class Scenes
     public static readonly (string[] Prices, double Paid)[][] Levels =
     {
         new[] { (new[] { "3.5", "2" }, 10.0) },
-        new[] { (new[] { "1.5" }, 5.0), (new[] { "2", "3" }, 5.0) },
-        new[] { (new[] { "4.5" }, 10.0) },
+        new[] { (new[] { "4.5" }, 10.0), (new[] { "2", "3" }, 5.0) },
     };
 
     /// <summary>The keypad, row by row; T is Total.</summary>
