@@ -36,7 +36,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && !gone && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => active = value;

@@ -76,7 +76,6 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
         Ended,
         Canceled
     }
