@@ -33,8 +33,15 @@ public static class Host
                 break;
             case ("tap", 2):
                 var button = Find(words[1])?.GetComponent<Button>();
-                if (button != null && button.interactable)
-                    button.onClick.Invoke();
+                try
+                {
+                    if (button != null && button.interactable)
+                        button.onClick.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Debug.Log(e); // as the event system: printed, and play goes on
+                }
                 Engine.Frame();
                 break;
             case ("drag", 3):

@@ -33,6 +33,8 @@ public class LevelTests : Play
         Key("C");
         Assert.Equal("0", TextOf("Result"));
         Assert.Equal(At("3"), At("Thumbs"));
+        Key("3+.52C");
+        Assert.Contains("IndexOutOfRangeException", Output.ToString());
         Key("3.5");
         Assert.Equal("3.5", TextOf("Result"));
         Assert.Equal(At("+"), At("Thumbs"));
