@@ -715,6 +715,7 @@ public class GameManager : MonoBehaviour {
         Wallet.enabled = false;
         CustomerhasPaid = false;
         CharacterTransactionDone = false;
+        CanTotal = false;
         
         CharacterIndex++;
         CharacterCount++;

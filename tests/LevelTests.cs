@@ -105,6 +105,27 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void InLevel2ChangeComesInAFiveAnEarlyTotalIsRefusedAndTheLevelCompletes()
+    {
+        PassLevel1();
+        Do("tap Next; tap Level2; wait 6.5");
+        BagAll(1);
+        KeyPaid(1);
+        PayBills();
+        Assert.Equal(new[] { "$5R(Clone)", "Quarter(Clone)", "Quarter(Clone)" }, ReturnChange());
+        Do("wait 9");
+        Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
+        Assert.Equal("2/2", TextOf("Counter"));
+        Do("tap Total; wait 5");
+        Assert.Equal("", TextOf("Balance"));
+        Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
+        Assert.False(Shown("LevelcompletePanel"));
+        Serve(2);
+        Do("wait 3.1");
+        Assert.True(Shown("LevelcompletePanel"));
+    }
+
+    [Fact]
     public void APaidBillIsTakenOnItsOwnSlotAndFlashesRedOnAnother()
     {
         OpenLevel(1);
@@ -150,19 +171,6 @@ public class LevelTests : Play
         Assert.True(Shown("LevelcompletePanel"));
     }
 
-    [Fact]
-    public void AfterFiveFiftyInAFiveAndTwoQuartersTheNextCustomerComes()
-    {
-        PassLevel1();
-        Do("tap Next; tap Level2; wait 6.5");
-        BagAll(1);
-        KeyPaid(1);
-        PayBills();
-        Assert.Equal(new[] { "$5R(Clone)", "Quarter(Clone)", "Quarter(Clone)" }, ReturnChange());
-        Do("wait 9");
-        Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
-        Assert.Equal("2/2", TextOf("Counter"));
-    }
 
     [Fact]
     public void ALevelCompletesWithAnAdAndUnlocksTheNextLevelOnce()
