@@ -82,10 +82,10 @@ public class MenuScript : MonoBehaviour
         }
 
         //Code to open the buttons for the levels that are already passed
-        for (int i = 0; i < PlayerPrefs.GetInt("Passed"); i++)
+        for (int i = 0; i < PlayerPrefs.GetInt("Passed") && i < LevelButtons.Length; i++)
         {
-            // Passed counts unlocked levels. Passed 3 opens indices 0, 1 and 2, so both arrays
-            // need at least Passed entries.
+            // Passed counts unlocked levels. Passed 3 opens indices 0, 1 and 2. After the last
+            // level Passed is one past the last button, so the loop stops at the last button too.
             LevelButtons[i].interactable = true;
             LockedButton[i].enabled = false;
         }

@@ -105,7 +105,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void InLevel2ChangeComesInAFiveAnEarlyTotalIsRefusedAndTheLevelCompletes()
+    public void InLevel2ChangeComesInAFiveAnEarlyTotalIsRefusedAndAfterItEveryLevelIsOpen()
     {
         PassLevel1();
         Do("tap Next; tap Level2; wait 6.5");
@@ -121,8 +121,11 @@ public class LevelTests : Play
         Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
         Assert.False(Shown("LevelcompletePanel"));
         Serve(2);
-        Do("wait 3.1");
-        Assert.True(Shown("LevelcompletePanel"));
+        Do("wait 3.1; tap Next");
+        Assert.True(Shown("LevelSelectPanel"));
+        Assert.False(Shown("MainMenuPanel"));
+        Assert.True(Get<Button>("Level2").interactable);
+        Assert.DoesNotContain("Exception", Output.ToString());
     }
 
     [Fact]
