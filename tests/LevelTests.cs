@@ -174,7 +174,6 @@ public class LevelTests : Play
         Assert.True(Shown("LevelcompletePanel"));
     }
 
-
     [Fact]
     public void ALevelCompletesWithAnAdAndUnlocksTheNextLevelOnce()
     {
