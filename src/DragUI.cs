@@ -22,6 +22,7 @@ public class DragUI : MonoBehaviour
         // Mouse-driven version: any collider under the click is dragged, whatever its tag.
         if (Input.GetMouseButtonDown(0))
         {
+            draggingMode = false;
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
             if (hit)
@@ -40,8 +41,7 @@ public class DragUI : MonoBehaviour
         }
 
 
-        // The drag continues while the button is held; draggingMode is never cleared, so it keeps
-        // moving the last hit object.
+        // The drag continues while the button is held; a press over no collider drags nothing.
         if (Input.GetMouseButton(0) && draggingMode)
         {
             

@@ -74,7 +74,7 @@ public class TouchAndDrag : MonoBehaviour
             if (HasToReturn == true)
             {
                 // An infinite step makes MoveTowards jump straight to StartPosition.
-                transform.localPosition = Vector3.MoveTowards(transform.localPosition, StartPosition, float.PositiveInfinity);
+                toDrag.localPosition = Vector3.MoveTowards(toDrag.localPosition, StartPosition, float.PositiveInfinity);
                 dragging = false;
             }
             else

@@ -258,5 +258,7 @@ public class LevelTests : Play
         OpenLevel(1);
         Do("mouse Wallet Bill");
         Assert.Equal(At("Bill"), At("Wallet"));
+        Host.Drag(new Vector3(0, -200, 0), new Vector3(0, -150, 0), true);
+        Assert.Equal(At("Bill"), At("Wallet"));
     }
 }
