@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -50,7 +51,7 @@ public static class Host
                 if (from != null && onto != null)
                     Drag(from.transform.position, onto.transform.position, words[0] == "mouse");
                 break;
-            case ("wait", 2) when float.TryParse(words[1], out var seconds):
+            case ("wait", 2) when float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
                 for (int frame = 0; frame < Math.Round(seconds / Engine.Step); frame++)
                     Engine.Frame();
                 break;

@@ -14,7 +14,7 @@ public static class Scenes
     public static readonly (string[] Prices, double Paid)[][] Levels =
     {
         new[] { (new[] { "3.5", "2" }, 10.0) },
-        new[] { (new[] { "4.5" }, 10.0), (new[] { "2", "3" }, 5.0) },
+        new[] { (new[] { "4.5" }, 20.0), (new[] { "1.7", "2.86" }, 5.0) },
     };
 
     /// <summary>The keypad, row by row; T is Total.</summary>
@@ -150,7 +150,7 @@ public static class Scenes
 
         foreach (var bill in Bills)
             Prefab(bill, "Dollars").AddComponent<DollarDrag>();
-        foreach (var note in new[] { "$1R", "$2R", "$5R", "Quarter" })
+        foreach (var note in new[] { "$1R", "$2R", "$5R", "$10R", "$20R", "$50R", "Quarter", "Dime", "Nickel", "Penny" })
             Prefab(note, "ReturnDollars").AddComponent<Breakdown>();
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
@@ -458,13 +459,16 @@ public class GameManager : MonoBehaviour {
         {
 
             // The check compares text, so the value must print exactly like the expected string. A
-            // price written as "3.50" never matches the 3.5 that the keyed Result prints as.
-            if (Result.ToString() != PriceString)
+            // price written as "3.50" never matches the 3.5 that the keyed Result prints as. As a
+            // decimal the keyed value keeps 15 digits, which drops what adding tenths leaves over
+            // in binary (1 + 0.7 is 1.7000000000000002), and it prints with a point everywhere.
+            if (((decimal)Result).ToString(CultureInfo.InvariantCulture) != PriceString)
             {
 
             // Only the first character of the pressed key is compared with the next expected
-            // character. A wrong key sends the pointer to slot 13 and does not advance i.
-            if (TheInput[0] == PriceString[i])
+            // character. A wrong key, or any key once i is past the last character, sends the
+            // pointer to slot 13 and does not advance i.
+            if (i < PriceString.Length && TheInput[0] == PriceString[i])
             {
                     i++;
                 // Past the last character there is no further digit to point at. The next key
@@ -690,6 +694,7 @@ public class GameManager : MonoBehaviour {
         TempCheckingDollarName.Once = true;
         CharacterTransactionDone = false;
         DollarName = 0;
+        RequiredAmount = 0;
          Character = AllMyCharacters[CharacterIndex];
         // Moving the customer to first sibling draws them behind the other canvas elements.
         Character.transform.SetAsFirstSibling();
@@ -1114,11 +1119,11 @@ public class GameManager : MonoBehaviour {
     string GetChangeString(string currency)
     {
         int[] coinValues = { 5000, 2000, 1000, 500, 100, 25, 10, 5, 1 };
-        string[] coinNames = { "50", "20", "10", "5", "1", "0.25", "0.01", "0.05", "0.001" };
+        string[] coinNames = { "50", "20", "10", "5", "1", "0.25", "0.1", "0.05", "0.01" };
 
-        // The (int) cast truncates toward zero, so any fraction of a cent left by the
-        // multiplication is dropped.
-        int amountInCents = (int)(double.Parse(currency) * 100);
+        // Rounding to the nearest cent keeps a balance such as 4.35, stored just below it, from
+        // losing a cent.
+        int amountInCents = (int)System.Math.Round(double.Parse(currency) * 100);
         string bills = "";
 
         for (int i = 0; i < coinValues.Length; ++i)
@@ -1132,9 +1137,9 @@ public class GameManager : MonoBehaviour {
 
 
                 bills += amount + " " + coinNames[i] + " ";
-                // The names must parse as floats, because these are the values ReturnMoney
-                // compares with ReqNumber.
-                whichnumber.Add(float.Parse(coinNames[i]));
+                // The names must parse as floats, with a point in any culture, because these are
+                // the values ReturnMoney compares with ReqNumber.
+                whichnumber.Add(float.Parse(coinNames[i], CultureInfo.InvariantCulture));
                 HowMany.Add(amount);
                 amountInCents -= amount * coinVal;
 
@@ -1157,9 +1162,9 @@ public class GameManager : MonoBehaviour {
     {
         Instructions.GetComponentInChildren<Text>().text = "Return the Balance to the customer";
         CanshowMoneyThumb = false;
-        // This is an exact comparison of doubles. It works for sums of 1, 2, 5 and 0.25, which are
-        // exact in binary.
-        if (AmountReturned != Balance)
+        // Both are compared in whole cents, because sums of 0.1, 0.05 and 0.01, and a balance
+        // left by keyed prices, are not exact in binary.
+        if (System.Math.Round(AmountReturned, 2) != System.Math.Round(Balance, 2))
         {
           
             MoneyReturnThumbCango = true;
@@ -1176,8 +1181,7 @@ public class GameManager : MonoBehaviour {
               ReqAmount = HowMany[RequiredAmount];
             }
 
-            // Only 1, 2, 5 and 0.25 produce a returned item. Other denominations still move the
-            // pointer but add nothing.
+            // Each denomination hands back its own item from its place in the cash machine.
             if (ReqNumber == 1)
             {
                 AmountReturned += 1;
@@ -1230,6 +1234,36 @@ public class GameManager : MonoBehaviour {
                 MoneyReturnThumb.transform.SetAsLastSibling();
                 InstantiationString = "Quarter";
             }
+
+            else if (ReqNumber == 10)
+            {
+                HandBack(10, "$10R", new Vector3(317, -70, 0));
+            }
+
+            else if (ReqNumber == 20)
+            {
+                HandBack(20, "$20R", new Vector3(361, -70, 0));
+            }
+
+            else if (ReqNumber == 50)
+            {
+                HandBack(50, "$50R", new Vector3(405, -70, 0));
+            }
+
+            else if (ReqNumber == 0.1f)
+            {
+                HandBack(0.1, "Dime", new Vector3(280, -170, 0));
+            }
+
+            else if (ReqNumber == 0.05f)
+            {
+                HandBack(0.05, "Nickel", new Vector3(236, -170, 0));
+            }
+
+            else if (ReqNumber == 0.01f)
+            {
+                HandBack(0.01, "Penny", new Vector3(192, -170, 0));
+            }
         }
         else
         {
@@ -1246,6 +1280,23 @@ public class GameManager : MonoBehaviour {
             Invoke("TurnOffWallet", 2f);
         }
       
+    }
+
+    /// <summary>
+    /// Hands back one unit worth value: the pointer starts at the unit's place in the cash machine,
+    /// where a clone of the named prefab waits to be dragged into the wallet.
+    /// </summary>
+    void HandBack(double value, string prefab, Vector3 place)
+    {
+        AmountReturned += value;
+        MoneyReturnThumb.rectTransform.localPosition = place;
+        MoneyReturnStartPos = place;
+        GameObject money = Instantiate(Resources.Load(prefab)) as GameObject;
+        money.transform.SetParent(MyCanvas.transform);
+        money.transform.localPosition = place;
+        money.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
+        MoneyReturnThumb.transform.SetAsLastSibling();
+        InstantiationString = prefab;
     }
 
     void TurnOffWallet()

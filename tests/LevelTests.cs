@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -33,9 +34,10 @@ public class LevelTests : Play
         Key("C");
         Assert.Equal("0", TextOf("Result"));
         Assert.Equal(At("3"), At("Thumbs"));
-        Key("3+.52C");
-        Assert.Contains("IndexOutOfRangeException", Output.ToString());
-        Key("3.5");
+        Key("39.55");
+        Assert.Equal(At("C"), At("Thumbs"));
+        Assert.DoesNotContain("Exception", Output.ToString());
+        Key("C3.5");
         Assert.Equal("3.5", TextOf("Result"));
         Assert.Equal(At("+"), At("Thumbs"));
     }
@@ -105,14 +107,14 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void InLevel2ChangeComesInAFiveAnEarlyTotalIsRefusedAndAfterItEveryLevelIsOpen()
+    public void InLevel2ChangeComesInATenAFiveAndSmallCoinsAnEarlyTotalIsRefusedAndAfterItEveryLevelIsOpen()
     {
         PassLevel1();
         Do("tap Next; tap Level2; wait 6.5");
         BagAll(1);
         KeyPaid(1);
         PayBills();
-        Assert.Equal(new[] { "$5R(Clone)", "Quarter(Clone)", "Quarter(Clone)" }, ReturnChange());
+        Assert.Equal(new[] { "$10R(Clone)", "$5R(Clone)", "Quarter(Clone)", "Quarter(Clone)" }, ReturnChange());
         Do("wait 9");
         Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
         Assert.Equal("2/2", TextOf("Counter"));
@@ -120,8 +122,12 @@ public class LevelTests : Play
         Assert.Equal("", TextOf("Balance"));
         Assert.Equal(new Vector3(-109, 60, 0), At("Customer2"));
         Assert.False(Shown("LevelcompletePanel"));
-        Serve(2);
-        Do("wait 3.1; tap Next");
+        BagAll(2);
+        KeyPaid(2);
+        PayBills();
+        var coins = new[] { "Quarter(Clone)", "Dime(Clone)", "Nickel(Clone)" };
+        Assert.Equal(coins.Concat(Enumerable.Repeat("Penny(Clone)", 4)), ReturnChange().Skip(4));
+        Do("wait 7.2; tap Next");
         Assert.True(Shown("LevelSelectPanel"));
         Assert.False(Shown("MainMenuPanel"));
         Assert.True(Get<Button>("Level2").interactable);
@@ -172,6 +178,22 @@ public class LevelTests : Play
         Assert.True(At("Customer1").x > -109);
         Do("wait 3");
         Assert.True(Shown("LevelcompletePanel"));
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Do("tap Restart; wait 6");
+            Serve(1);
+            Do("wait 3.1");
+            Assert.True(Shown("LevelcompletePanel"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
