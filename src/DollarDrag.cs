@@ -97,8 +97,7 @@ public class DollarDrag : MonoBehaviour
             // Hidden before the next note is looked up, so the downward raycast does not find this
             // one.
             gameObject.SetActive(false);
-            string Temp3 = null;
-            Temp.SwitchFunctionForThumb(TempCD.CheckForDollarsName(Temp3));
+            Temp.SwitchFunctionForThumb(TempCD.CheckForDollarsName(null));
             HasToReturn = false;
             gameObject.GetComponent<Image>().color = Color.white;
             

@@ -334,8 +334,7 @@ public class GameManager : MonoBehaviour {
             }
             BalanceField.text = "Balance:" + Balance;
             ClearAll();
-            string thename = null;
-            SwitchFunctionForThumb(TempCheckingDollarName.CheckForDollarsName(thename));
+            SwitchFunctionForThumb(TempCheckingDollarName.CheckForDollarsName(null));
             // Filling whichnumber/HowMany here sets up the denominations that ReturnMoney walks
             // through.
             GetChangeString("" + Balance);
@@ -483,7 +482,7 @@ public class GameManager : MonoBehaviour {
             else
             {
 
-                Thumbs.GetComponent<Image>().rectTransform.localPosition = ThumbPositions[13]; ;
+                Thumbs.GetComponent<Image>().rectTransform.localPosition = ThumbPositions[13];
 
             }
             }
@@ -1431,8 +1430,7 @@ public class GameManager : MonoBehaviour {
     {
 
         // Reloading the current scene restarts the level. Start restores timeScale and volume.
-        int scenee = SceneManager.GetActiveScene().buildIndex;
-        SceneManager.LoadScene(scenee);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 
     }
 

@@ -164,10 +164,9 @@ public class MenuScript : MonoBehaviour
     public void LevelSelect(int n)
     {
 
-        int temp = s + n;
         // LoadScene takes effect on the next frame, so the banner removal and the Level write
         // below still run first.
-        SceneManager.LoadScene(temp);
+        SceneManager.LoadScene(s + n);
         GoogleMobileAdsScript.Instance.DestroyBanner();
         //This sets the number of the selected level inside PlayerPrefs and reads it while scene is getting loaded
         PlayerPrefs.SetInt("Level", n);
