@@ -12,7 +12,6 @@ public class Breakdown : MonoBehaviour
     Vector3 NewGOCenter;
     bool HasToReturn;
 
-    GameManager Temp;
     CheckingDollarName TempCD;
 
     bool Once;
@@ -25,7 +24,6 @@ public class Breakdown : MonoBehaviour
         TempGameManager = FindObjectOfType<GameManager>();
         StartPosition = transform.position;
         HasToReturn = true;
-        Temp = FindObjectOfType<GameManager>();
         TempCD = FindObjectOfType<CheckingDollarName>();
         Once = true;
     }

@@ -13,7 +13,7 @@ public class DollarDrag : MonoBehaviour
     Vector3 NewGOCenter;
     bool HasToReturn;
 
-    GameManager Temp;
+    GameManager TempGameManager;
     CheckingDollarName TempCD;
 
     bool Once;
@@ -32,7 +32,7 @@ public class DollarDrag : MonoBehaviour
         // Gives the static a value before any touch, but every note overwrites it, so the last
         // note's Start decides.
         gameObjectToDrag = gameObject;
-        Temp = FindObjectOfType<GameManager>();
+        TempGameManager = FindObjectOfType<GameManager>();
         TempCD = FindObjectOfType<CheckingDollarName>();
         Once = true;
     }
@@ -97,7 +97,7 @@ public class DollarDrag : MonoBehaviour
             // Hidden before the next note is looked up, so the downward raycast does not find this
             // one.
             gameObject.SetActive(false);
-            Temp.SwitchFunctionForThumb(TempCD.CheckForDollarsName(null));
+            TempGameManager.SwitchFunctionForThumb(TempCD.CheckForDollarsName(null));
             HasToReturn = false;
             gameObject.GetComponent<Image>().color = Color.white;
             

@@ -28,7 +28,7 @@ public class MenuScript : MonoBehaviour
     public Image[] LockedButton;
 
     //An idea mechanic to organise the scenes inside the editor, picking the scene numbers from here
-    int s;
+    int SceneOffset;
 
     //The level select panel
     public GameObject LevelSelectPanel;
@@ -47,7 +47,7 @@ public class MenuScript : MonoBehaviour
         GoogleMobileAdsScript.Instance.RequestBanner();
         // Offset from a level number to its scene build index. With 1, level 1 loads build index
         // 2.
-        s = 1;
+        SceneOffset = 1;
         ResultImage.SetActive(false);
         // Invoke delays run on scaled time, so a timeScale left at 0 would stall ActualPlay and
         // Setoff.
@@ -166,7 +166,7 @@ public class MenuScript : MonoBehaviour
 
         // LoadScene takes effect on the next frame, so the banner removal and the Level write
         // below still run first.
-        SceneManager.LoadScene(s + n);
+        SceneManager.LoadScene(SceneOffset + n);
         GoogleMobileAdsScript.Instance.DestroyBanner();
         //This sets the number of the selected level inside PlayerPrefs and reads it while scene is getting loaded
         PlayerPrefs.SetInt("Level", n);
